@@ -138,11 +138,14 @@ public static class Level
         AnimatorState idle = new AnimatorState { name = "Idle", behaviours = new StateMachineBehaviour[] { new LookAtPlayer() } };
         AnimatorState walk = new AnimatorState { name = "Walk", behaviours = new StateMachineBehaviour[] { new GoToPlayer(), new LookAtPlayer() } };
         idle.transitions["Walk"] = walk;
-        idle.transitions["Attack1"] = new AnimatorState { name = "Attack", behaviours = new StateMachineBehaviour[] { new BossAttack() }, clipEvent = "BossAttack", length = 1, next = idle };
-        walk.transitions["Reach"] = new AnimatorState { name = "DeadlyAttack", behaviours = new StateMachineBehaviour[] { new BossAttack() }, clipEvent = "BossDeadlyAttack", length = 1, next = idle };
+        idle.transitions["Attack1"] = BossAttackState("BossAttack", idle);
+        walk.transitions["Reach"] = BossAttackState("BossDeadlyAttack", idle);
         boss.AddComponent<Animator>().entryState = idle;
         return boss;
     }
+
+    private static AnimatorState BossAttackState(string clipEvent, AnimatorState back) =>
+        new AnimatorState { name = clipEvent, behaviours = new StateMachineBehaviour[] { new BossAttack() }, clipEvent = clipEvent, length = 1, next = back };
 
     // The clips are missing art: blank placeholders of their names.
     public static void AddSounds()

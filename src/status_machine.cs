@@ -8,12 +8,16 @@ public class status_machine : MonoBehaviour
         attack
     }
 
-    [Header("Movement Properties")]
+    public EnemyState CurrentStatus;
+    public Transform EnemyTR;
+    public Rigidbody2D EnemyRB;
+    public int xDir = 1;
+    // Facing left (moving left) at (0, 0, 0) and right at (0, 180, 0), as Boss does.
+    public Vector3 RotateRight = new Vector3(0, 0, 0);
+    public Vector3 RotateLeft = new Vector3(0, 180, 0);
+
     [SerializeField]
     private float speed_ = 2.0f;
-    public int xDir = 1;
-
-    [Header("Ground Check Properties")]
     [SerializeField]
     private Vector2 ground_check_ = new Vector2(0.6f, -0.6f);
     [SerializeField]
@@ -21,56 +25,14 @@ public class status_machine : MonoBehaviour
     [SerializeField]
     private LayerMask ground_mask_;
 
-    private EnemyState current_status_;
-    private Rigidbody2D enemy_rb_;
     private patrol_state patrol_;
     private colossus_attack colossus_;
-
-    public Transform EnemyTR
-    {
-        get
-        {
-            return transform;
-        }
-    }
-    public Rigidbody2D EnemyRB
-    {
-        get
-        {
-            return enemy_rb_;
-        }
-    }
-    public EnemyState CurrentStatus
-    {
-        get
-        {
-            return current_status_;
-        }
-        set
-        {
-            current_status_ = value;
-        }
-    }
-    // Facing left (moving left) at (0, 0, 0) and right at (0, 180, 0), as Boss does.
-    public Vector3 RotateRight
-    {
-        get
-        {
-            return new Vector3(0, 0, 0);
-        }
-    }
-    public Vector3 RotateLeft
-    {
-        get
-        {
-            return new Vector3(0, 180, 0);
-        }
-    }
 
     // Start is called before the first frame update
     void Start()
     {
-        enemy_rb_ = GetComponent<Rigidbody2D>();
+        EnemyTR = transform;
+        EnemyRB = GetComponent<Rigidbody2D>();
         patrol_ = GetComponent<patrol_state>();
         colossus_ = GetComponent<colossus_attack>();
     }
@@ -81,7 +43,7 @@ public class status_machine : MonoBehaviour
         {
             colossus_.Colossus();
         }
-        if (current_status_ == EnemyState.patrol)
+        if (CurrentStatus == EnemyState.patrol)
         {
             patrol_.Patrol();
         }
@@ -97,10 +59,10 @@ public class status_machine : MonoBehaviour
         {
             EnemyTR.eulerAngles = RotateLeft;
         }
-        enemy_rb_.MovePosition(enemy_rb_.position + Vector2.right * (xDir * speed_ * Time.fixedDeltaTime));
+        EnemyRB.MovePosition(EnemyRB.position + Vector2.right * (xDir * speed_ * Time.fixedDeltaTime));
     }
 
-    // Ground at the ground check in front of the enemy: the front is -right, as it faces.
+    // Ground at the check in front of the enemy, the front being -right as it faces.
     public bool OnGround()
     {
         Vector3 check = EnemyTR.position - EnemyTR.right * ground_check_.x + EnemyTR.up * ground_check_.y;

@@ -5,229 +5,200 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine.SceneManagement;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public enum KeyCode { None, Space, LeftShift, LeftArrow, RightArrow, X }
+
+public static class Input
 {
-    public enum KeyCode { None, Space, LeftShift, LeftArrow, RightArrow, X }
+    internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), before = new HashSet<KeyCode>();
 
-    public static class Input
-    {
-        internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), before = new HashSet<KeyCode>();
+    public static bool GetKeyDown(KeyCode key) => held.Contains(key) && !before.Contains(key);
 
-        public static bool GetKeyDown(KeyCode key) => held.Contains(key) && !before.Contains(key);
-
-        public static float GetAxisRaw(string axisName) =>
-            axisName == "Horizontal" ? (held.Contains(KeyCode.RightArrow) ? 1 : 0) - (held.Contains(KeyCode.LeftArrow) ? 1 : 0) : 0;
-    }
-
-    public static class Host
-    {
-        private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        internal static List<GameObject> objects = new List<GameObject>();
-        private static readonly Dictionary<GameObject, int> destroy_at_ = new Dictionary<GameObject, int>();
-        private static HashSet<(Collider2D, Collider2D)> touching_ = new HashSet<(Collider2D, Collider2D)>();
-        private static readonly List<(string name, Action build)> scenes_ = new List<(string, Action)>();
-        private static Scene? loading_;
-        internal static Scene scene;
-
-        public static bool HasQuit { get; internal set; }
-
-        // Starts from an empty scene, with no scenes registered.
-        public static void Reset()
-        {
-            objects.Clear();
-            destroy_at_.Clear();
-            touching_.Clear();
-            scenes_.Clear();
-            loading_ = null;
-            scene = new Scene();
-            Input.held.Clear();
-            HasQuit = false;
-        }
-
-        // Registers a scene under the next build index, as Unity's build settings do.
-        public static void AddScene(string name, Action build) => scenes_.Add((name, build));
-
-        // Takes an object out of the scene, as a prefab stands outside it.
-        public static void Prefab(GameObject prefab)
-        {
-            objects.Remove(prefab);
-            prefab.transform.children.ForEach(child => Prefab(child.gameObject));
-        }
-
-        // Sets fields by name, private [SerializeField] ones too, as Unity does when it loads a scene.
-        public static T Set<T>(T target, params object[] names_and_values)
-        {
-            for (int i = 0; i < names_and_values.Length; i += 2)
-            {
-                Type type = target.GetType();
-                while (type.GetField((string)names_and_values[i], Members) == null)
-                {
-                    type = type.BaseType;
-                }
-                type.GetField((string)names_and_values[i], Members).SetValue(target, names_and_values[i + 1]);
-            }
-            return target;
-        }
-
-        // Runs frames with these keys held.
-        public static void Run(int frames, params KeyCode[] held)
-        {
-            for (int i = 0; i < frames; i++)
-            {
-                Input.before = Input.held;
-                Input.held = new HashSet<KeyCode>(held);
-                List<MonoBehaviour> behaviours = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
-                foreach (MonoBehaviour behaviour in behaviours.Where(b => b.enabled && !b.started))
-                {
-                    behaviour.started = true;
-                    Call(behaviour, "Start");
-                }
-                behaviours.ForEach(b => Call(b, "FixedUpdate"));
-                Step();
-                behaviours.ForEach(b => Call(b, "Update"));
-                objects.SelectMany(o => o.components).OfType<Animator>().ToList().ForEach(a => a.Step());
-                EndFrame();
-            }
-        }
-
-        internal static IEnumerable<Collider2D> Colliders() => objects.SelectMany(o => o.components).OfType<Collider2D>();
-
-        internal static void Send(GameObject target, string message, params object[] args) =>
-            target.components.OfType<MonoBehaviour>().ToList().ForEach(b => Call(b, message, args));
-
-        private static void Call(MonoBehaviour behaviour, string message, params object[] args)
-        {
-            if (behaviour.enabled || args.Length > 0)
-            {
-                behaviour.GetType().GetMethod(message, Members)?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, args, null);
-            }
-        }
-
-        // The physics step: bodies move by their velocity; contacts that begin or end send their messages.
-        private static void Step()
-        {
-            objects.SelectMany(o => o.components).OfType<Rigidbody2D>().ToList().ForEach(b => b.position += b.velocity * Time.fixedDeltaTime);
-            List<Collider2D> colliders = Colliders().ToList();
-            HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
-            for (int i = 0; i < colliders.Count; i++)
-            {
-                for (int j = i + 1; j < colliders.Count; j++)
-                {
-                    Collider2D a = colliders[i], b = colliders[j];
-                    Rigidbody2D body_a = a.attachedRigidbody, body_b = b.attachedRigidbody;
-                    if ((body_a != null || body_b != null) && body_a != body_b && a.Overlaps(b.transform.position, b.size))
-                    {
-                        touching.Add((a, b));
-                    }
-                }
-            }
-            foreach ((Collider2D a, Collider2D b) in touching.Except(touching_))
-            {
-                bool trigger = a.isTrigger || b.isTrigger;
-                Send(a.gameObject, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? b : new Collision2D { collider = b });
-                Send(b.gameObject, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? a : new Collision2D { collider = a });
-            }
-            foreach ((Collider2D a, Collider2D b) in touching_.Except(touching).Where(pair => pair.Item1.isTrigger || pair.Item2.isTrigger))
-            {
-                Send(a.gameObject, "OnTriggerExit2D", b);
-                Send(b.gameObject, "OnTriggerExit2D", a);
-            }
-            touching_ = touching;
-        }
-
-        internal static void Destroy(GameObject target, float seconds)
-        {
-            if (target != null)
-            {
-                int at = Time.frameCount + (int)Math.Round(seconds / Time.deltaTime);
-                destroy_at_[target] = destroy_at_.TryGetValue(target, out int before) ? Math.Min(before, at) : at;
-            }
-        }
-
-        private static void EndFrame()
-        {
-            foreach (GameObject target in destroy_at_.Keys.Where(o => destroy_at_[o] <= Time.frameCount).ToList())
-            {
-                destroy_at_.Remove(target);
-                target.transform.parent?.children.Remove(target.transform);
-                Prefab(target);
-            }
-            touching_.RemoveWhere(pair => !objects.Contains(pair.Item1.gameObject) || !objects.Contains(pair.Item2.gameObject));
-            Time.frameCount++;
-            if (loading_ != null)
-            {
-                scene = loading_.Value;
-                loading_ = null;
-                objects.Clear();
-                destroy_at_.Clear();
-                touching_.Clear();
-                Console.WriteLine("Loaded scene " + (scene.name ?? scene.buildIndex.ToString()));
-                if (scene.buildIndex >= 0 && scene.buildIndex < scenes_.Count)
-                {
-                    scenes_[scene.buildIndex].build();
-                }
-            }
-        }
-
-        internal static void Load(int index) => loading_ = new Scene { buildIndex = index, name = index < scenes_.Count ? scenes_[index].name : null };
-
-        internal static void Load(string name) => loading_ = new Scene { buildIndex = scenes_.FindIndex(s => s.name == name), name = name };
-
-        internal static GameObject Clone(GameObject original, Vector3 position, Quaternion rotation)
-        {
-            Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
-            GameObject copy = Copy(original, copies);
-            foreach (KeyValuePair<Object, Object> pair in copies.Where(p => p.Key is Component && !(p.Key is Transform)))
-            {
-                for (Type type = pair.Key.GetType(); type != typeof(Component); type = type.BaseType)
-                {
-                    foreach (FieldInfo field in type.GetFields(Members | BindingFlags.DeclaredOnly).Where(f => f.IsPublic || f.IsDefined(typeof(SerializeField))))
-                    {
-                        object value = field.GetValue(pair.Key);
-                        field.SetValue(pair.Value, value is Object o && copies.ContainsKey(o) ? copies[o] : value);
-                    }
-                }
-            }
-            copy.transform.position = position;
-            copy.transform.rotation = rotation;
-            return copy;
-        }
-
-        private static GameObject Copy(GameObject original, Dictionary<Object, Object> copies)
-        {
-            GameObject copy = new GameObject(original.name + "(Clone)") { tag = original.tag, layer = original.layer };
-            copies[original] = copy;
-            copies[original.transform] = copy.transform;
-            foreach (Component component in original.components.Where(c => !(c is Transform)))
-            {
-                copies[component] = copy.Add((Component)Activator.CreateInstance(component.GetType(), true));
-            }
-            foreach (Transform child in original.transform.children)
-            {
-                Transform child_copy = Copy(child.gameObject, copies).transform;
-                child_copy.parent = copy.transform;
-                child_copy.localPosition = child.localPosition;
-                child_copy.eulerAngles = child.eulerAngles;
-            }
-            return copy;
-        }
-    }
+    public static float GetAxisRaw(string axisName) =>
+        axisName == "Horizontal" ? (held.Contains(KeyCode.RightArrow) ? 1 : 0) - (held.Contains(KeyCode.LeftArrow) ? 1 : 0) : 0;
 }
 
-namespace UnityEngine.SceneManagement
+public static class Host
 {
-    public struct Scene
+    private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+    internal static List<GameObject> objects = new List<GameObject>();
+    private static readonly Dictionary<GameObject, int> destroy_at_ = new Dictionary<GameObject, int>();
+    private static HashSet<(Collider2D, Collider2D)> touching_ = new HashSet<(Collider2D, Collider2D)>();
+    private static readonly List<(string name, Action build)> scenes_ = new List<(string, Action)>();
+    private static Scene? loading_;
+    internal static Scene scene;
+
+    public static bool HasQuit { get; internal set; }
+
+    // Starts from an empty scene, with no scenes registered.
+    public static void Reset()
     {
-        public int buildIndex;
-        public string name;
+        Clear();
+        scenes_.Clear();
+        scene = new Scene();
+        Input.held.Clear();
+        HasQuit = false;
     }
 
-    public static class SceneManager
+    private static void Clear()
     {
-        public static void LoadScene(string sceneName) => Host.Load(sceneName);
+        objects.Clear();
+        destroy_at_.Clear();
+        touching_.Clear();
+        loading_ = null;
+    }
 
-        public static void LoadScene(int sceneBuildIndex) => Host.Load(sceneBuildIndex);
+    // Registers a scene under the next build index, as Unity's build settings do.
+    public static void AddScene(string name, Action build) => scenes_.Add((name, build));
 
-        public static Scene GetActiveScene() => Host.scene;
+    // Takes an object out of the scene, as a prefab stands outside it.
+    public static void Prefab(GameObject prefab)
+    {
+        objects.Remove(prefab);
+        prefab.transform.children.ForEach(child => Prefab(child.gameObject));
+    }
+
+    // Sets fields by name, private [SerializeField] ones too, as Unity does when it loads a scene.
+    public static T Set<T>(T target, params object[] names_and_values)
+    {
+        for (int i = 0; i < names_and_values.Length; i += 2)
+        {
+            target.GetType().GetField((string)names_and_values[i], Members).SetValue(target, names_and_values[i + 1]);
+        }
+        return target;
+    }
+
+    // Runs frames with these keys held: Start, FixedUpdate, the physics step, Update, the animators, the frame's end.
+    public static void Run(int frames, params KeyCode[] held)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            Input.before = Input.held;
+            Input.held = new HashSet<KeyCode>(held);
+            List<MonoBehaviour> behaviours = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+            foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started))
+            {
+                behaviour.started = true;
+                Call(behaviour, "Start");
+            }
+            behaviours.ForEach(b => Call(b, "FixedUpdate"));
+            Step();
+            behaviours.ForEach(b => Call(b, "Update"));
+            objects.SelectMany(o => o.components).OfType<Animator>().ToList().ForEach(a => a.Step());
+            EndFrame();
+        }
+    }
+
+    internal static IEnumerable<Collider2D> Colliders() => objects.SelectMany(o => o.components).OfType<Collider2D>();
+
+    // Unity's messages are found by name, private ones too.
+    internal static void Send(GameObject target, string message, params object[] args) =>
+        target.components.OfType<MonoBehaviour>().ToList().ForEach(b => Call(b, message, args));
+
+    private static void Call(MonoBehaviour behaviour, string message, params object[] args) =>
+        behaviour.GetType().GetMethod(message, Members)?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, args, null);
+
+    // The physics step: bodies move by their velocity; contacts that begin or end send their messages.
+    private static void Step()
+    {
+        objects.SelectMany(o => o.components).OfType<Rigidbody2D>().ToList().ForEach(b => b.position += b.velocity * Time.fixedDeltaTime);
+        List<Collider2D> colliders = Colliders().ToList();
+        HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+        for (int i = 0; i < colliders.Count; i++)
+        {
+            for (int j = i + 1; j < colliders.Count; j++)
+            {
+                Collider2D a = colliders[i], b = colliders[j];
+                Rigidbody2D body_a = a.attachedRigidbody, body_b = b.attachedRigidbody;
+                if ((body_a != null || body_b != null) && body_a != body_b && a.Overlaps(b.transform.position, b.size))
+                {
+                    touching.Add((a, b));
+                }
+            }
+        }
+        foreach ((Collider2D a, Collider2D b) in touching.Except(touching_))
+        {
+            bool trigger = a.isTrigger || b.isTrigger;
+            Send(a.gameObject, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? b : new Collision2D { collider = b });
+            Send(b.gameObject, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? a : new Collision2D { collider = a });
+        }
+        foreach ((Collider2D a, Collider2D b) in touching_.Except(touching).Where(pair => pair.Item1.isTrigger || pair.Item2.isTrigger))
+        {
+            Send(a.gameObject, "OnTriggerExit2D", b);
+            Send(b.gameObject, "OnTriggerExit2D", a);
+        }
+        touching_ = touching;
+    }
+
+    internal static void Destroy(GameObject target, float seconds)
+    {
+        if (target != null)
+        {
+            int at = Time.frameCount + (int)Math.Round(seconds / Time.deltaTime);
+            destroy_at_[target] = destroy_at_.TryGetValue(target, out int before) ? Math.Min(before, at) : at;
+        }
+    }
+
+    private static void EndFrame()
+    {
+        foreach (GameObject target in destroy_at_.Keys.Where(o => destroy_at_[o] <= Time.frameCount).ToList())
+        {
+            destroy_at_.Remove(target);
+            target.transform.parent?.children.Remove(target.transform);
+            Prefab(target);
+        }
+        touching_.RemoveWhere(pair => !objects.Contains(pair.Item1.gameObject) || !objects.Contains(pair.Item2.gameObject));
+        Time.frameCount++;
+        if (loading_ != null)
+        {
+            scene = loading_.Value;
+            Clear();
+            Console.WriteLine("Loaded scene " + (scene.name ?? scene.buildIndex.ToString()));
+            if (scene.buildIndex >= 0 && scene.buildIndex < scenes_.Count)
+            {
+                scenes_[scene.buildIndex].build();
+            }
+        }
+    }
+
+    internal static void Load(int index) => loading_ = new Scene { buildIndex = index, name = index < scenes_.Count ? scenes_[index].name : null };
+
+    internal static void Load(string name) => loading_ = new Scene { buildIndex = scenes_.FindIndex(s => s.name == name), name = name };
+
+    // Clones the object with its children and their components; serialized fields that point into the clone point at its copies.
+    internal static GameObject Clone(GameObject original, Vector3 position, Quaternion rotation)
+    {
+        Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
+        GameObject copy = Copy(original, copies);
+        foreach (KeyValuePair<Object, Object> pair in copies.Where(p => p.Key is Component && !(p.Key is Transform)))
+        {
+            foreach (FieldInfo field in pair.Key.GetType().GetFields(Members).Where(f => f.IsPublic || f.IsDefined(typeof(SerializeField))))
+            {
+                object value = field.GetValue(pair.Key);
+                field.SetValue(pair.Value, value is Object o && copies.ContainsKey(o) ? copies[o] : value);
+            }
+        }
+        copy.transform.position = position;
+        copy.transform.rotation = rotation;
+        return copy;
+    }
+
+    private static GameObject Copy(GameObject original, Dictionary<Object, Object> copies)
+    {
+        GameObject copy = new GameObject(original.name + "(Clone)") { tag = original.tag, layer = original.layer };
+        copies[original] = copy;
+        copies[original.transform] = copy.transform;
+        foreach (Component component in original.components.Where(c => !(c is Transform)))
+        {
+            copies[component] = copy.Add((Component)Activator.CreateInstance(component.GetType(), true));
+        }
+        foreach (Transform child in original.transform.children)
+        {
+            Transform child_copy = Copy(child.gameObject, copies).transform;
+            child_copy.parent = copy.transform;
+            child_copy.localPosition = child.localPosition;
+        }
+        return copy;
     }
 }

@@ -1,42 +1,33 @@
 // A plain stand-in for the Unity engine's rendering, sound and UI: nothing is drawn; a played clip is named on standard output.
 using System;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class SpriteRenderer : Component
 {
-    public class SpriteRenderer : Component
-    {
-        public bool enabled = true;
-        public Color color = new Color(1, 1, 1, 1);
-    }
-
-    public class Camera : Behaviour { }
-
-    public class AudioClip : Object { }
-
-    public class AudioSource : Behaviour
-    {
-        public void PlayOneShot(AudioClip clip) => Console.WriteLine("AudioSource plays " + clip.name);
-    }
-
-    public static class Gizmos
-    {
-        public static void DrawWireSphere(Vector3 center, float radius) { }
-    }
-
-    public static class Application
-    {
-        public static void Quit()
-        {
-            Host.HasQuit = true;
-            Console.WriteLine("Application quit");
-        }
-    }
+    public bool enabled = true;
+    public Color color = new Color(1, 1, 1, 1);
 }
 
-namespace UnityEngine.UI
+public class Camera : Behaviour { }
+
+public class AudioClip : Object { }
+
+public class AudioSource : Behaviour
 {
-    public class Image : Behaviour
+    public void PlayOneShot(AudioClip clip) => Console.WriteLine("AudioSource plays " + clip.name);
+}
+
+public static class Gizmos
+{
+    public static void DrawWireSphere(Vector3 center, float radius) { }
+}
+
+public static class Application
+{
+    public static void Quit()
     {
-        public Color color = new Color(1, 1, 1, 1);
+        Host.HasQuit = true;
+        Console.WriteLine("Application quit");
     }
 }

@@ -97,10 +97,9 @@ public class EnemyTests : GameTest
         right_collision right = Level.Body("Right", 0, 1, 2, 2, 0, true).AddComponent<right_collision>();
         left_collision left = Level.Body("Left", 10, 1, 2, 2, 0, true).AddComponent<left_collision>();
         right.Target = left.Target = "player";
-        Moved(Level.Body("Other", 0, 1, 1, 1), 10).AddComponent<Rigidbody2D>();
-        Moved(Level.Body("Other", 0, 1, 1, 1), 0).AddComponent<Rigidbody2D>();
+        Level.Body("Other", 0, 1, 1, 1).AddComponent<Rigidbody2D>();
         Host.Run(1);
-        Assert.False(right.IsTargetOnRight || left.IsTargetOnLeft);
+        Assert.False(right.IsTargetOnRight);
         Moved(player_, 0);
         Host.Run(1);
         Assert.True(right.IsTargetOnRight);

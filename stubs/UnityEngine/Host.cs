@@ -166,38 +166,23 @@ public static class Host
 
     internal static void Load(string name) => loading_ = new Scene { buildIndex = scenes_.FindIndex(s => s.name == name), name = name };
 
-    // Clones the object with its children and their components; serialized fields that point into the clone point at its copies.
+    // Clones the object with its children, their components and the components' serialized fields.
     internal static GameObject Clone(GameObject original, Vector3 position, Quaternion rotation)
     {
-        Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
-        GameObject copy = Copy(original, copies);
-        foreach (KeyValuePair<Object, Object> pair in copies.Where(p => p.Key is Component && !(p.Key is Transform)))
-        {
-            foreach (FieldInfo field in pair.Key.GetType().GetFields(Members).Where(f => f.IsPublic || f.IsDefined(typeof(SerializeField))))
-            {
-                object value = field.GetValue(pair.Key);
-                field.SetValue(pair.Value, value is Object o && copies.ContainsKey(o) ? copies[o] : value);
-            }
-        }
+        GameObject copy = new GameObject(original.name + "(Clone)") { tag = original.tag, layer = original.layer };
         copy.transform.position = position;
         copy.transform.rotation = rotation;
-        return copy;
-    }
-
-    private static GameObject Copy(GameObject original, Dictionary<Object, Object> copies)
-    {
-        GameObject copy = new GameObject(original.name + "(Clone)") { tag = original.tag, layer = original.layer };
-        copies[original] = copy;
-        copies[original.transform] = copy.transform;
         foreach (Component component in original.components.Where(c => !(c is Transform)))
         {
-            copies[component] = copy.Add((Component)Activator.CreateInstance(component.GetType(), true));
+            Component twin = copy.Add((Component)Activator.CreateInstance(component.GetType(), true));
+            foreach (FieldInfo field in component.GetType().GetFields(Members).Where(f => f.IsPublic || f.IsDefined(typeof(SerializeField))))
+            {
+                field.SetValue(twin, field.GetValue(component));
+            }
         }
         foreach (Transform child in original.transform.children)
         {
-            Transform child_copy = Copy(child.gameObject, copies).transform;
-            child_copy.parent = copy.transform;
-            child_copy.localPosition = child.localPosition;
+            Clone(child.gameObject, position + child.localPosition, child.rotation).transform.parent = copy.transform;
         }
         return copy;
     }

@@ -55,7 +55,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void DestroyAudioOnExit_destroys_the_music_and_AuxPause_quits()
+    public void DestroyAudioOnExit_destroys_the_music()
     {
         new GameObject("Music") { tag = "AudioSourcer" };
         GameObject pause = new GameObject("Pause");
@@ -64,7 +64,12 @@ public class LevelTests : GameTest
         pause.GetComponent<DestroyAudioOnExit>().destrulle();
         Host.Run(1);
         Assert.Null(GameObject.FindWithTag("AudioSourcer"));
-        pause.AddComponent<AuxPause>().QuitGame();
+    }
+
+    [Fact]
+    public void AuxPause_quits_the_application()
+    {
+        new GameObject("Pause").AddComponent<AuxPause>().QuitGame();
         Assert.True(Host.HasQuit);
     }
 }

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine's rendering, sound and UI: nothing is drawn; a played clip is named on standard output.
+// A plain stand-in for the Unity engine's rendering, sound and application: nothing is drawn; a played clip is named on standard output.
 using System;
 
 namespace UnityEngine;

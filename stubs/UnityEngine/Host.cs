@@ -76,7 +76,7 @@ public static class Host
         {
             Input.before = Input.held;
             Input.held = new HashSet<KeyCode>(held);
-            List<MonoBehaviour> behaviours = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+            List<MonoBehaviour> behaviours = Components<MonoBehaviour>().Where(b => b.enabled).ToList();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started))
             {
                 behaviour.started = true;
@@ -85,12 +85,12 @@ public static class Host
             behaviours.ForEach(b => Call(b, "FixedUpdate"));
             Step();
             behaviours.ForEach(b => Call(b, "Update"));
-            objects.SelectMany(o => o.components).OfType<Animator>().ToList().ForEach(a => a.Step());
+            Components<Animator>().ToList().ForEach(a => a.Step());
             EndFrame();
         }
     }
 
-    internal static IEnumerable<Collider2D> Colliders() => objects.SelectMany(o => o.components).OfType<Collider2D>();
+    internal static IEnumerable<T> Components<T>() => objects.SelectMany(o => o.components).OfType<T>();
 
     // Unity's messages are found by name, private ones too.
     internal static void Send(GameObject target, string message, params object[] args) =>
@@ -102,8 +102,8 @@ public static class Host
     // The physics step: bodies move by their velocity; contacts that begin or end send their messages.
     private static void Step()
     {
-        objects.SelectMany(o => o.components).OfType<Rigidbody2D>().ToList().ForEach(b => b.position += b.velocity * Time.fixedDeltaTime);
-        List<Collider2D> colliders = Colliders().ToList();
+        Components<Rigidbody2D>().ToList().ForEach(b => b.position += b.velocity * Time.fixedDeltaTime);
+        List<Collider2D> colliders = Components<Collider2D>().ToList();
         HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         for (int i = 0; i < colliders.Count; i++)
         {

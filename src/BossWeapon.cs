@@ -25,7 +25,7 @@ public class BossWeapon : MonoBehaviour
         Collider2D colInfo = Physics2D.OverlapBox(pos, size, 0f, attackMask);
         if (colInfo != null)
         {
-            colInfo.GetComponent<PlayerStats>().takeDamage(damage);
+            colInfo.GetComponent<PlayerStats>().takeDamage(specialDamage);
         }
     }
     // Start is called before the first frame update

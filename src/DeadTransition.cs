@@ -74,7 +74,7 @@ public class DeadTransition : MonoBehaviour
                 LostHPmoregrey();
                 player_stats_.TookDamage = false;
             }
-            if (player_stats_.current_hp_ <= 0)
+            if (player_stats_.current_hp_ <= 0 && !change_opacity_)
             {
                 {
                     change_opacity_ = true;

@@ -49,6 +49,7 @@ public class PickUpItem : MonoBehaviour
             ObtainSprite.GetComponent<SpriteRenderer>().enabled = true;
             ObtainSprite.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
             showObtainSprite = true;
+            myCol.enabled = false;
         }
     }
 

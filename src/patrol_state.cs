@@ -73,7 +73,7 @@ public class patrol_state : MonoBehaviour
             machine_.xDir = -1;
         }
 
-        if (!machine_.OnGround() && machine_.xDir < 0)
+        else if (!machine_.OnGround() && machine_.xDir < 0)
         {
             machine_.EnemyTR.eulerAngles = machine_.RotateLeft;
             machine_.xDir = 1;

@@ -13,9 +13,9 @@ public class LevelTests : GameTest
         Assert.InRange(boss.transform.position.x, -3.6f, -3.3f);
         Assert.Equal(5, stats.current_hp_);
         Host.Run(30);
-        Assert.Equal(4, stats.current_hp_);
+        Assert.Equal(2, stats.current_hp_);
         Host.Run(60);
-        Assert.Equal(3, stats.current_hp_);
+        Assert.Equal(1, stats.current_hp_);
     }
 
     [Fact]
@@ -33,11 +33,11 @@ public class LevelTests : GameTest
         weapon.BossAttack();
         Assert.Equal(4, stats.current_hp_);
         weapon.BossDeadlyAttack();
-        Assert.Equal(3, stats.current_hp_);
+        Assert.Equal(1, stats.current_hp_);
         Moved(player, 6);
         weapon.BossAttack();
         weapon.BossDeadlyAttack();
-        Assert.Equal(3, stats.current_hp_);
+        Assert.Equal(1, stats.current_hp_);
     }
 
     [Fact]

@@ -96,7 +96,7 @@ public class PlayerTests : GameTest
         stats_.takeDamage(4);
         Host.Run(100);
         Assert.True(screen.color.a > 0.99);
-        Assert.Contains("AudioSource plays olvido", said.ToString());
+        Assert.Single(said.ToString().Split("plays olvido").Skip(1));
         Host.Run(50);
         Assert.Contains("Loaded scene Level", said.ToString());
         Assert.Null(GameObject.FindWithTag("player"));
@@ -125,6 +125,10 @@ public class PlayerTests : GameTest
         Assert.Equal(0, player_.GetComponentInChildren<Image>().color.a);
         Assert.True(player_.GetComponent<PlayerAttack>().playerCanAttack);
         Assert.True(player_.GetComponent<DashPlayer>().DashActive);
+        stats_.takeDamage(1);
+        Moved(player_, items[1].transform.position.x);
+        Host.Run(1);
+        Assert.Equal(4, stats_.current_hp_);
         Host.Run(200);
         Assert.False(shown.enabled);
         Moved(player_, items[4].transform.position.x);

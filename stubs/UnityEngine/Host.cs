@@ -103,7 +103,7 @@ public static class Host
     private static void Step()
     {
         Components<Rigidbody2D>().ToList().ForEach(b => b.position += b.velocity * Time.fixedDeltaTime);
-        List<Collider2D> colliders = Components<Collider2D>().ToList();
+        List<Collider2D> colliders = Components<Collider2D>().Where(c => c.enabled).ToList();
         HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         for (int i = 0; i < colliders.Count; i++)
         {

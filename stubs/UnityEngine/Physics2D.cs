@@ -23,7 +23,7 @@ public class Rigidbody2D : Component
         AddForce(new Quaternion { eulerAngles = new Vector3(0, 0, transform.eulerAngles.z) } * force, mode);
 }
 
-public class Collider2D : Component
+public class Collider2D : Behaviour
 {
     public Vector2 size = new Vector2(1, 1);
     public bool isTrigger;
@@ -63,8 +63,8 @@ public class Collision2D
 public static class Physics2D
 {
     public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask) =>
-        Host.Components<Collider2D>().FirstOrDefault(c => (layerMask & 1 << c.gameObject.layer) != 0 && c.Overlaps(point, radius));
+        Host.Components<Collider2D>().FirstOrDefault(c => c.enabled && (layerMask & 1 << c.gameObject.layer) != 0 && c.Overlaps(point, radius));
 
     public static Collider2D OverlapBox(Vector2 point, Vector2 size, float angle, int layerMask) =>
-        Host.Components<Collider2D>().FirstOrDefault(c => (layerMask & 1 << c.gameObject.layer) != 0 && c.Overlaps(point, size));
+        Host.Components<Collider2D>().FirstOrDefault(c => c.enabled && (layerMask & 1 << c.gameObject.layer) != 0 && c.Overlaps(point, size));
 }

@@ -76,7 +76,7 @@ public static class Host
         {
             Input.before = Input.held;
             Input.held = new HashSet<KeyCode>(held);
-            List<MonoBehaviour> behaviours = Components<MonoBehaviour>().Where(b => b.enabled).ToList();
+            List<MonoBehaviour> behaviours = Components<MonoBehaviour>().ToList();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started))
             {
                 behaviour.started = true;
@@ -90,7 +90,9 @@ public static class Host
         }
     }
 
-    internal static IEnumerable<T> Components<T>() => objects.SelectMany(o => o.components).OfType<T>();
+    // The scene's components of a type; a disabled behaviour is left out, as Unity leaves it out of its loop and physics.
+    internal static IEnumerable<T> Components<T>() =>
+        objects.SelectMany(o => o.components).Where(c => !(c is Behaviour b) || b.enabled).OfType<T>();
 
     // Unity's messages are found by name, private ones too.
     internal static void Send(GameObject target, string message, params object[] args) =>
@@ -103,7 +105,7 @@ public static class Host
     private static void Step()
     {
         Components<Rigidbody2D>().ToList().ForEach(b => b.position += b.velocity * Time.fixedDeltaTime);
-        List<Collider2D> colliders = Components<Collider2D>().Where(c => c.enabled).ToList();
+        List<Collider2D> colliders = Components<Collider2D>().ToList();
         HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         for (int i = 0; i < colliders.Count; i++)
         {

@@ -63,8 +63,8 @@ public class Collision2D
 public static class Physics2D
 {
     public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask) =>
-        Host.Components<Collider2D>().FirstOrDefault(c => c.enabled && (layerMask & 1 << c.gameObject.layer) != 0 && c.Overlaps(point, radius));
+        Host.Components<Collider2D>().FirstOrDefault(c => (layerMask & 1 << c.gameObject.layer) != 0 && c.Overlaps(point, radius));
 
     public static Collider2D OverlapBox(Vector2 point, Vector2 size, float angle, int layerMask) =>
-        Host.Components<Collider2D>().FirstOrDefault(c => c.enabled && (layerMask & 1 << c.gameObject.layer) != 0 && c.Overlaps(point, size));
+        Host.Components<Collider2D>().FirstOrDefault(c => (layerMask & 1 << c.gameObject.layer) != 0 && c.Overlaps(point, size));
 }

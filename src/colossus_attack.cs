@@ -130,10 +130,10 @@ public class colossus_attack : MonoBehaviour
 
     public void Attack()
     {
-        Collider2D colIndo = Physics2D.OverlapCircle(transform.position + transform.right * attackOffset.x + transform.up * attackOffset.y, attackRange, attack_mask);
-        if(colIndo != null)
+        Collider2D colInfo = Physics2D.OverlapCircle(transform.position + transform.right * attackOffset.x + transform.up * attackOffset.y, attackRange, attack_mask);
+        if(colInfo != null)
         {
-            colIndo.GetComponent<PlayerStats>().takeDamage(1);
+            colInfo.GetComponent<PlayerStats>().takeDamage(1);
         }
     }
 
